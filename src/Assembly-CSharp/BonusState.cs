@@ -1,0 +1,6 @@
+public enum BonusState
+{
+    Already,
+    Normal,
+    Cannot
+}

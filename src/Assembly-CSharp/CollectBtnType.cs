@@ -1,0 +1,5 @@
+public enum CollectBtnType
+{
+    CollectX2ByAd,
+    CollectX20ByMoney
+}

@@ -1,0 +1,6 @@
+public struct FishData
+{
+	public int type;
+	public bool gold;
+	public int price;
+}

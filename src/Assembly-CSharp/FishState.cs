@@ -1,0 +1,6 @@
+public enum FishState
+{
+    BeCaught,
+    Freedom,
+    Fly
+}

@@ -1,0 +1,6 @@
+public enum LineState
+{
+	Wait,
+	Drag,
+	TakeBack
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class FishPriceShowPool : ObjectPool
+{
+    public FishPriceShowPool(FishPriceShowEffect template, int capacity)
+        : base(template.gameObject, capacity)
+    {
+    }
+
+    public FishPriceShowEffect GetOne()
+    {
+        GameObject go = (GameObject)(object)base.GetOne();
+        return go.GetComponent<FishPriceShowEffect>();
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class SoundEffectPool : ObjectPool
+{
+    public SoundEffectPool(SoundEffect template, int capacity)
+        : base(template.gameObject, capacity)
+    {
+    }
+
+    public SoundEffect GetOne()
+    {
+        GameObject go = (GameObject)(object)base.GetOne();
+
+        SoundEffect effect = go.GetComponent<SoundEffect>();
+
+        return effect;
+    }
+}
