@@ -62,7 +62,7 @@ public class ShopWindow : UIWindow
 	public override void OnShow()
 	{
 		BackKeyManager.registerBackEvent(()=>{
-			SettingWindow.Close();
+			Close();
 		});
 		
 		UpdateSelected();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class BubbleEffect : MonoBehaviour {
+public partial class BubbleEffect : MonoBehaviour {
     // Use this for initialization
     void Start() {
 

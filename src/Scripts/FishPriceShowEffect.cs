@@ -53,6 +53,8 @@ public class FishPriceShowEffect : MonoBehaviour {
 
         gameObject.GetComponent<TweenScale>().ResetToBeginning();
         gameObject.GetComponent<TweenScale>().PlayForward();
+
+        StartCoroutine("DestroyWait3Second");
     }
 
     //重置特效

@@ -141,7 +141,7 @@ public class SettingWindow : UIWindow {
         // 点击广告
         if (num == "0")
         {
-            AdsMgr.Instance.OnFullScreenAdsSuccess();
+            OnAdsShowSuccess();
         }
     }
 

@@ -134,7 +134,7 @@ public class MainMenuWindow : UIWindow {
         }
     }
 
-    public void UpdateMoney(bool direct)
+    public void UpdateMoney(bool direct = false)
     {
         moneyBehaviour.ChangeTo(UserData.GetMoney(), direct);
     }

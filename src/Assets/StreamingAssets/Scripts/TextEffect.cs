@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class TextEffect : MonoBehaviour
+public partial class TextEffect : MonoBehaviour
 {
     public TextMesh tm;
 

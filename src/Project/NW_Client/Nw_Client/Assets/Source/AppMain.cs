@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using uiTools;
+using static uiTools;
 using funcTools;
 
 [ExecuteInEditMode]

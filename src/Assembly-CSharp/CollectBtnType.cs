@@ -1,5 +1,0 @@
-public enum CollectBtnType
-{
-    CollectX2ByAd,
-    CollectX20ByMoney
-}

@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class GiftBagWindow : UIWindow {
+
+    static GiftBagWindow Instance = null;
+
+    uiTools.Callback callback;
+
+    bool isClosing = false;
+
+    public static GiftBagWindow Show(uiTools.Callback callback)
+    {
+        Instance = uiRoot.root.showChildWindow<GiftBagWindow>("GiftBagWindow");
+        Instance.gameObject.GetComponent<UIPanel>().depth = 8;
+        Instance.callback = callback;
+
+        return Instance;
+    }
+
+    public static void Close()
+    {
+        if (Instance != null)
+        {
+            if (!Instance.isClosing)
+            {
+                GiftBagWindow wind = Instance;
+                wind.isClosing = true;
+                TweenA ta = TweenA.Add(wind.gameObject, 0.3f, 0.0f).Then(
+                    () =>
+                    {
+                        wind.isClosing = false;
+                        uiRoot.root.closeWindow<GiftBagWindow>(wind);
+                        if (Instance == wind)
+                        {
+                            Instance = null;
+                        }
+                    }
+                    );
+            }
+        }
+    }
+
+    bool beCollected = false;
+
+    public override void OnShow()
+    {
+        BackKeyManager.registerBackEvent(() =>
+        {
+            Close();
+        });
+
+        EnterAnim(null);
+    }
+
+    public override void OnClose()
+    {
+        BackKeyManager.unregisterBackEvent();
+    }
+
+    public void OnGetBtnDown()
+    {
+        if (!beCollected && !isClosing)
+        {
+            beCollected = true;
+
+            if (callback != null)
+            {
+                callback();
+            }
+            Close();
+        }
+    }
+
+    public void OnCloseBtnDown()
+    {
+        Close();
+    }
+}

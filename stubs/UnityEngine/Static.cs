@@ -1,0 +1,422 @@
+// Stand-in for Unity's static services (UnityEngine): Time, Input (KeyCode, Touch, TouchPhase), Screen, Application,
+// PlayerPrefs (saved to a file under Application.persistentDataPath), Resources, Debug, SystemInfo,
+// SendMessageOptions, the script attributes, and SceneManager (UnityEngine.SceneManagement).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; internal set; }
+
+        public static float unscaledDeltaTime { get; internal set; }
+
+        public static int frameCount { get; internal set; }
+
+        public static float time
+        {
+            get { return (float)Engine.time; }
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Backspace = 8,
+        Tab = 9,
+        Return = 13,
+        Escape = 27,
+        Space = 32,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+    }
+
+    public enum TouchPhase
+    {
+        Began,
+        Moved,
+        Stationary,
+        Ended,
+        Canceled
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+
+        public Vector2 position { get; set; }
+
+        public Vector2 deltaPosition { get; set; }
+
+        public TouchPhase phase { get; set; }
+    }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        static readonly List<Touch> touches = new List<Touch>();
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return keysDown.Contains(key);
+        }
+
+        public static int touchCount
+        {
+            get { return touches.Count; }
+        }
+
+        public static Touch GetTouch(int index)
+        {
+            return touches[index];
+        }
+
+        // Stand-in only: a key pressed down during the next Step.
+        public static void SimulateKeyDown(KeyCode key)
+        {
+            keysDown.Add(key);
+        }
+
+        // Stand-in only: a touch present during the next Step.
+        public static void SimulateTouch(Touch t)
+        {
+            touches.Add(t);
+        }
+
+        internal static void Clear()
+        {
+            keysDown.Clear();
+            touches.Clear();
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; }
+
+        public static int height { get; private set; }
+
+        public static void SetResolution(int width, int height, bool fullscreen)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+    }
+
+    public static class Application
+    {
+        static string dataPath = Path.Combine(Path.GetTempPath(), "unity-standin");
+
+        public static string persistentDataPath
+        {
+            get { return dataPath; }
+            internal set { dataPath = value; }
+        }
+
+        public static int targetFrameRate { get; set; }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        // OnApplicationQuit on every active behaviour, saves PlayerPrefs, then Engine.QuitRequested is true.
+        public static void Quit()
+        {
+            if (Engine.QuitRequested)
+            {
+                return;
+            }
+            Engine.CallOnApplicationQuit();
+            PlayerPrefs.Save();
+        }
+    }
+
+    public static class PlayerPrefs
+    {
+        const string FileName = "playerprefs.txt";
+        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            object v;
+            return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            values[key] = value;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            object v;
+            return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            values[key] = value;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            object v;
+            return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            values[key] = value ?? string.Empty;
+        }
+
+        public static bool HasKey(string key)
+        {
+            return values.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            values.Remove(key);
+        }
+
+        public static void DeleteAll()
+        {
+            values.Clear();
+        }
+
+        // One line per key: type (i, f, s), key and value separated by tabs, with \ \t \n \r escaped.
+        public static void Save()
+        {
+            StringBuilder sb = new StringBuilder();
+            List<string> keys = new List<string>(values.Keys);
+            keys.Sort(StringComparer.Ordinal);
+            foreach (string key in keys)
+            {
+                object v = values[key];
+                string type = v is int ? "i" : v is float ? "f" : "s";
+                string text = v is float ? ((float)v).ToString("R", CultureInfo.InvariantCulture)
+                    : Convert.ToString(v, CultureInfo.InvariantCulture);
+                sb.Append(type).Append('\t').Append(Escape(key)).Append('\t').Append(Escape(text)).Append('\n');
+            }
+            Directory.CreateDirectory(Application.persistentDataPath);
+            string path = Path.Combine(Application.persistentDataPath, FileName);
+            string temp = path + ".tmp";
+            File.WriteAllText(temp, sb.ToString(), new UTF8Encoding(false));
+            File.Move(temp, path, true);
+        }
+
+        internal static void Load()
+        {
+            values.Clear();
+            string path = Path.Combine(Application.persistentDataPath, FileName);
+            if (!File.Exists(path))
+            {
+                return;
+            }
+            foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
+            {
+                string[] parts = line.Split('\t');
+                if (parts.Length != 3)
+                {
+                    continue;
+                }
+                string key = Unescape(parts[1]);
+                string text = Unescape(parts[2]);
+                if (parts[0] == "i")
+                {
+                    values[key] = int.Parse(text, CultureInfo.InvariantCulture);
+                }
+                else if (parts[0] == "f")
+                {
+                    values[key] = float.Parse(text, CultureInfo.InvariantCulture);
+                }
+                else
+                {
+                    values[key] = text;
+                }
+            }
+        }
+
+        static string Escape(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
+        }
+
+        static string Unescape(string s)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                char c = s[i];
+                if (c == '\\' && i + 1 < s.Length)
+                {
+                    i++;
+                    c = s[i] == 't' ? '\t' : s[i] == 'n' ? '\n' : s[i] == 'r' ? '\r' : s[i];
+                }
+                sb.Append(c);
+            }
+            return sb.ToString();
+        }
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+
+        // Stand-in only: registers an asset; a GameObject (with its hierarchy) leaves the scene and becomes a prefab.
+        public static void Add(string path, Object asset)
+        {
+            GameObject go = asset as GameObject;
+            if (go != null)
+            {
+                go.MakeAsset();
+            }
+            assets[path] = asset;
+        }
+
+        public static Object Load(string path)
+        {
+            Object asset;
+            return assets.TryGetValue(path, out asset) && asset != null ? asset : null;
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            Object asset = Load(path);
+            GameObject go = asset as GameObject;
+            if (go != null && typeof(Component).IsAssignableFrom(typeof(T)))
+            {
+                return go.GetComponent<T>();
+            }
+            return asset as T;
+        }
+
+        internal static void Clear()
+        {
+            foreach (Object asset in assets.Values)
+            {
+                asset.destroyed = true;
+            }
+            assets.Clear();
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message)
+        {
+            Console.Error.WriteLine(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Console.Error.WriteLine("Warning: " + message);
+        }
+
+        public static void LogError(object message)
+        {
+            Console.Error.WriteLine("Error: " + message);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Console.Error.WriteLine("Exception: " + exception);
+        }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceModel
+        {
+            get { return "Stand-in Device"; }
+        }
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class ContextMenu : Attribute
+    {
+        public ContextMenu(string itemName)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public RequireComponent(Type requiredComponent)
+        {
+        }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+
+        // Stand-in only: the scene list (Unity's build settings); build creates the scene's objects.
+        public static void AddScene(string name, Action build)
+        {
+            scenes[name] = build;
+        }
+
+        // At the end of the current (or next) frame: destroys the scene's objects, then builds this scene.
+        public static void LoadScene(string sceneName)
+        {
+            if (!scenes.ContainsKey(sceneName))
+            {
+                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded: it was not added (SceneManager.AddScene)");
+                return;
+            }
+            Engine.pendingScene = sceneName;
+        }
+
+        internal static void Build(string sceneName)
+        {
+            Action build;
+            if (scenes.TryGetValue(sceneName, out build))
+            {
+                build();
+            }
+        }
+
+        internal static void Clear()
+        {
+            scenes.Clear();
+        }
+    }
+}
