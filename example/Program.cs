@@ -98,7 +98,6 @@ public static class Program
                 Touch touch = new Touch();
                 touch.phase = TouchPhase.Moved;
                 touch.deltaPosition = new Vector2(number, 0);
-                touch.position = new Vector2(Screen.width / 2f + number, Screen.height / 2f);
                 Input.SimulateTouch(touch);
                 Frames(1);
                 break;
@@ -141,15 +140,7 @@ public static class Program
             }
             Thread.Sleep((int)(nextFrameMs - now));
             nextFrameMs += 1000.0 / FramesPerSecond;
-            try
-            {
-                Engine.Step(FrameTime);
-            }
-            catch (Exception e)
-            {
-                // Unity logs an exception thrown by a script and goes on with the next frame.
-                Console.Error.WriteLine(e);
-            }
+            Engine.Step(FrameTime);
         }
     }
 

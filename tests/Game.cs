@@ -64,6 +64,7 @@ static class Game
         {
             Engine.Step(Frame);
         }
+        Assert.Empty(Engine.Exceptions);
     }
 
     public static void Seconds(float seconds)
