@@ -272,6 +272,8 @@ public class JobTests
     public void BackKeyClosesTheChildWindowThenQuits()
     {
         Game.ToMenu();
+        Game.CatchFish();
+        Game.Tap("CollectBtn");
         Game.Tap("SettingBtn");
         Game.Key(KeyCode.Escape);
         Assert.Null(Game.Window<SettingWindow>());

@@ -33,16 +33,6 @@ public class EventDelegate
         mMethodName = methodName;
     }
 
-    public MonoBehaviour target
-    {
-        get { return mTarget; }
-    }
-
-    public string methodName
-    {
-        get { return mMethodName; }
-    }
-
     // Runs the call; false if there was nothing to call (no callback, target gone or method not found).
     public bool Execute()
     {

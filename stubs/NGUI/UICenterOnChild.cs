@@ -41,36 +41,4 @@ public class UICenterOnChild : MonoBehaviour
             onCenter(mCenteredObject);
         }
     }
-
-    // Centres on the active child of this object closest to the centre of the clip region.
-    public void Recenter()
-    {
-        UIScrollView scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
-        UIPanel panel = scrollView != null ? scrollView.panel : null;
-        if (panel == null)
-        {
-            return;
-        }
-        Vector4 clip = panel.finalClipRegion;
-        Transform closest = null;
-        float best = float.MaxValue;
-        for (int i = 0; i < transform.childCount; ++i)
-        {
-            Transform child = transform.GetChild(i);
-            if (!child.gameObject.activeInHierarchy)
-            {
-                continue;
-            }
-            Vector3 local = panel.transform.InverseTransformPoint(child.position);
-            float dx = scrollView.movement == UIScrollView.Movement.Vertical ? 0f : clip.x - local.x;
-            float dy = scrollView.movement == UIScrollView.Movement.Horizontal ? 0f : clip.y - local.y;
-            float distance = dx * dx + dy * dy;
-            if (distance < best)
-            {
-                best = distance;
-                closest = child;
-            }
-        }
-        CenterOn(closest);
-    }
 }

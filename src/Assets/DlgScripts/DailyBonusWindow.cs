@@ -39,6 +39,11 @@ public class DailyBonusWindow : UIWindow {
                         {
                             Instance = null;
                         }
+                        //关闭完成后再回调，回调中打开的窗体注册的返回键事件不会被本窗体注销
+                        if (wind.beCollected && wind.callback != null)
+                        {
+                            wind.callback();
+                        }
                     }
                     );
             }
@@ -85,10 +90,6 @@ public class DailyBonusWindow : UIWindow {
             MainMenuWindow.Instance.UpdateMoney(false);
 
             Close();
-            if (callback != null)
-            {
-                callback();
-            }
         }
     }
 }

@@ -34,6 +34,11 @@ public class GiftBagWindow : UIWindow {
                         {
                             Instance = null;
                         }
+                        //关闭完成后再回调，回调中打开的窗体注册的返回键事件不会被本窗体注销
+                        if (wind.beCollected && wind.callback != null)
+                        {
+                            wind.callback();
+                        }
                     }
                     );
             }
@@ -62,11 +67,6 @@ public class GiftBagWindow : UIWindow {
         if (!beCollected && !isClosing)
         {
             beCollected = true;
-
-            if (callback != null)
-            {
-                callback();
-            }
             Close();
         }
     }

@@ -18,28 +18,21 @@ public class GameWindow : UIWindow {
     /// </summary>
     public UILabel fishCountLabel;
 
-    private bool isClosing;
-
     public static GameWindow Show()
     {
         Instance = uiRoot.root.showWindow<GameWindow>("GameWindow");
         return Instance;
     }
 
+    /// <summary>
+    /// 立即关闭：结果窗体打开时同步关闭，返回键事件按顺序出栈
+    /// </summary>
     public static void Close()
     {
-        if (Instance != null && !Instance.isClosing)
+        if (Instance != null)
         {
-            GameWindow wind = Instance;
-            wind.isClosing = true;
-            TweenA.Add(wind.gameObject, 0.3f, 0).Then(() => {
-                wind.isClosing = false;
-                uiRoot.root.closeWindow<GameWindow>(wind);
-                if (Instance == wind)
-                {
-                    Instance = null;
-                }
-            });
+            uiRoot.root.closeWindow<GameWindow>(Instance);
+            Instance = null;
         }
     }
 
