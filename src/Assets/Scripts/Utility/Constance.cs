@@ -71,7 +71,7 @@ public class Constance  {
         DateTime localNow = DateTime.Now;
         DateTime local70 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 
-        double currentTime = (localNow - local70).TotalSeconds + ((double)localNow.Millisecond / 1000);
+        double currentTime = (localNow - local70).TotalSeconds;
         return currentTime;
     }
 
