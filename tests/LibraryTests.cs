@@ -145,7 +145,6 @@ public class LibraryTests
         UIScrollView scroll = root.AddComponent<UIScrollView>();
         GameObject grid = Child(root, "Grid");
         UIScrollViewTool tool = grid.AddComponent<UIScrollViewTool>();
-        tool.scrollView = scroll;
         tool.centerOnChild = grid.AddComponent<UICenterOnChild>();
         List<GameObject> items = new List<GameObject>();
         for (int i = 0; i < 3; i++)

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public class UIScrollViewTool : MonoBehaviour
 {
-    public UIScrollView scrollView;
     public UICenterOnChild centerOnChild;
     public PageGuide pageGuide;
 
@@ -25,7 +24,6 @@ public class UIScrollViewTool : MonoBehaviour
 
         centerOnChild.onCenter += OnCenter;
         centerOnChild.CenterOn(items[0].transform);
-        OnCenter(items[0].gameObject);
     }
 
     public UICenterOnChild getCenterOnChild()
