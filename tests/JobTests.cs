@@ -20,6 +20,7 @@ public class JobTests
         Assert.Equal("30米", MainMenuWindow.Instance.lengthValue.text);
         Assert.Equal("$120", MainMenuWindow.Instance.lengthPrice.text);
         Assert.Equal("$0", MainMenuWindow.Instance.moneyBehaviour.moneyLabel.text);
+        Assert.Equal(25, UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Count(p => p.isPlaying));
     }
 
     [Fact]
@@ -63,6 +64,7 @@ public class JobTests
         Assert.NotNull(GameWindow.Instance);
         Assert.Equal("0/3", GameWindow.Instance.fishCountLabel.text);
         Player player = GamePlay.Instance.GetPlayer();
+        Assert.True(player.playerAnimator.GetCurrentAnimatorStateInfo(0).IsName("throw"));
 
         Input.SimulateTouch(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(50, 0) });
         Game.Frames(1);
@@ -92,6 +94,7 @@ public class JobTests
         Assert.Equal(prices.Select(p => "+$" + p).OrderBy(s => s), shown.OrderBy(s => s));
         Game.Seconds(2);
         Assert.Null(GameWindow.Instance);
+        Assert.True(player.playerAnimator.GetCurrentAnimatorStateInfo(0).IsName("caught"));
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<FishPriceShowEffect>());
         Assert.Equal("+$" + prices.Sum(), MainMenuWindow.Instance.addValueBehaviour.addValue.text);
         Assert.True(Game.Shown("CollectBtn"));

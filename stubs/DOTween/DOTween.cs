@@ -7,7 +7,6 @@ namespace DG.Tweening
 {
     public enum Ease
     {
-        Linear,
         InQuad,
         OutQuad,
         OutSine,
@@ -16,7 +15,6 @@ namespace DG.Tweening
 
     public enum RotateMode
     {
-        Fast,
         FastBeyond360
     }
 

@@ -12,17 +12,9 @@ namespace DG.Tweening
         }
 
         public static Tweener DORotate(this Transform t, Vector3 endValue, float duration,
-            RotateMode mode = RotateMode.Fast)
+            RotateMode mode)
         {
-            return new Tweener(t, duration, () => t.eulerAngles, v => t.rotation = Quaternion.Euler(v), start =>
-            {
-                if (mode == RotateMode.FastBeyond360)
-                {
-                    return endValue;
-                }
-                return new Vector3(Nearest(start.x, endValue.x), Nearest(start.y, endValue.y),
-                    Nearest(start.z, endValue.z));
-            });
+            return new Tweener(t, duration, () => t.eulerAngles, v => t.rotation = Quaternion.Euler(v), start => endValue);
         }
 
         public static Tweener DOMoveX(this Transform t, float endValue, float duration)
@@ -48,21 +40,6 @@ namespace DG.Tweening
         public static void DOKill(this Transform t)
         {
             DOTweenRunner.Kill(t);
-        }
-
-        // The angle equal to `to` (mod 360) that is nearest to `from`.
-        static float Nearest(float from, float to)
-        {
-            float d = (to - from) % 360;
-            if (d > 180)
-            {
-                d -= 360;
-            }
-            else if (d < -180)
-            {
-                d += 360;
-            }
-            return from + d;
         }
     }
 }

@@ -16,7 +16,6 @@ public class UIButton : MonoBehaviour
     public bool isEnabled
     {
         get { return enabled; }
-        set { enabled = value; }
     }
 
     void OnPress(bool isPressed)

@@ -24,15 +24,4 @@ public class UIEventListener : MonoBehaviour
             onPress(gameObject, isPressed);
         }
     }
-
-    // The listener of go, added if it has none.
-    public static UIEventListener Get(GameObject go)
-    {
-        UIEventListener listener = go.GetComponent<UIEventListener>();
-        if (listener == null)
-        {
-            listener = go.AddComponent<UIEventListener>();
-        }
-        return listener;
-    }
 }

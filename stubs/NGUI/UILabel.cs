@@ -15,12 +15,6 @@ public class UILabel : UIWidget
         set { mText = value ?? string.Empty; }
     }
 
-    public int fontSize
-    {
-        get { return mFontSize; }
-        set { mFontSize = Mathf.Max(1, value); }
-    }
-
     // Fits text into width x height: lines of width / fontSize characters, at most height / fontSize lines,
     // breaking lines where they are full. final is the part that fits, with those line breaks.
     // Returns true if the whole text fits, false if it had to be cut.

@@ -6,9 +6,7 @@ public abstract class UIRect : MonoBehaviour
 {
     public enum AnchorUpdate
     {
-        OnEnable,
         OnUpdate,
-        OnStart,
     }
 
     // One side's anchor. This stand-in keeps the settings but does not lay widgets out:

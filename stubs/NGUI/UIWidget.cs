@@ -5,15 +5,8 @@ public class UIWidget : UIRect
 {
     public enum Pivot
     {
-        TopLeft,
-        Top,
-        TopRight,
-        Left,
         Center,
-        Right,
-        BottomLeft,
         Bottom,
-        BottomRight,
     }
 
     [SerializeField]
@@ -24,8 +17,6 @@ public class UIWidget : UIRect
     protected int mWidth = 100;
     [SerializeField]
     protected int mHeight = 100;
-    [SerializeField]
-    protected int mDepth = 0;
 
     public bool autoResizeBoxCollider = false;
 
@@ -72,12 +63,6 @@ public class UIWidget : UIRect
         get { return new Vector2(mWidth, mHeight); }
     }
 
-    public int depth
-    {
-        get { return mDepth; }
-        set { mDepth = value; }
-    }
-
     // Changing the pivot keeps the rectangle where it is: the transform moves to the new pivot point.
     public Pivot pivot
     {
@@ -109,14 +94,7 @@ public class UIWidget : UIRect
         {
             switch (mPivot)
             {
-                case Pivot.TopLeft: return new Vector2(0f, 1f);
-                case Pivot.Top: return new Vector2(0.5f, 1f);
-                case Pivot.TopRight: return new Vector2(1f, 1f);
-                case Pivot.Left: return new Vector2(0f, 0.5f);
-                case Pivot.Right: return new Vector2(1f, 0.5f);
-                case Pivot.BottomLeft: return new Vector2(0f, 0f);
                 case Pivot.Bottom: return new Vector2(0.5f, 0f);
-                case Pivot.BottomRight: return new Vector2(1f, 0f);
                 default: return new Vector2(0.5f, 0.5f);
             }
         }

@@ -41,10 +41,6 @@ namespace UnityEngine
     {
         readonly bool activity;
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-        }
-
         internal AndroidJavaObject(bool activity)
         {
             this.activity = activity;

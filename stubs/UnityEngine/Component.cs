@@ -21,12 +21,6 @@ namespace UnityEngine
             get { return gameObjectRef.transform; }
         }
 
-        public string tag
-        {
-            get { return gameObjectRef.tag; }
-            set { gameObjectRef.tag = value; }
-        }
-
         internal override string GetName()
         {
             return gameObjectRef != null ? gameObjectRef.name : objectName;
@@ -45,69 +39,9 @@ namespace UnityEngine
             return gameObjectRef.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObjectRef.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObjectRef.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return gameObjectRef.GetComponentInChildren<T>(includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return gameObjectRef.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return gameObjectRef.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            gameObjectRef.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            gameObjectRef.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            gameObjectRef.SendMessage(methodName, options);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            gameObjectRef.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            gameObjectRef.BroadcastMessage(methodName);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            gameObjectRef.BroadcastMessage(methodName, parameter);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            gameObjectRef.BroadcastMessage(methodName, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            gameObjectRef.BroadcastMessage(methodName, parameter, options);
         }
     }
 
@@ -144,7 +78,7 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Engine.StartCoroutine(this, routine, null);
+            return Engine.StartCoroutine(this, routine);
         }
 
         // Starts the IEnumerator method of that name (any visibility, no parameter or one).
@@ -175,21 +109,11 @@ namespace UnityEngine
                         Engine.Report(e.InnerException);
                         return null;
                     }
-                    return Engine.StartCoroutine(this, routine, methodName);
+                    return Engine.StartCoroutine(this, routine);
                 }
             }
             Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
             return null;
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            Engine.StopCoroutines(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this, null);
         }
 
         public static void print(object message)

@@ -39,16 +39,8 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [SerializeField]
-        bool m_Enabled = true;
-        [SerializeField]
         Material m_Material;
         bool ownMaterial;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
 
         // As in Unity, the first access makes the renderer its own copy of the material.
         public Material material
@@ -61,11 +53,6 @@ namespace UnityEngine
                     ownMaterial = true;
                 }
                 return m_Material;
-            }
-            set
-            {
-                m_Material = value;
-                ownMaterial = true;
             }
         }
     }
@@ -92,7 +79,7 @@ namespace UnityEngine
         {
             Sprite s = new Sprite();
             s.objectName = name;
-            s.rect = new Rect(0, 0, size.x, size.y);
+            s.rect = new Rect(size.x, size.y);
             s.ppu = pixelsPerUnit;
             return s;
         }
@@ -109,7 +96,7 @@ namespace UnityEngine
 
         public Bounds bounds
         {
-            get { return new Bounds(Vector3.zero, new Vector3(rect.width / ppu, rect.height / ppu, 0)); }
+            get { return new Bounds(new Vector3(rect.width / ppu, rect.height / ppu, 0)); }
         }
     }
 
@@ -123,12 +110,6 @@ namespace UnityEngine
     {
         [SerializeField]
         Vector3[] m_Positions = new Vector3[2];
-
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set { System.Array.Resize(ref m_Positions, value); }
-        }
 
         public void SetPositions(Vector3[] positions)
         {
@@ -155,12 +136,6 @@ namespace UnityEngine
         {
             objectName = source.objectName;
             colors = new Dictionary<string, Color>(source.colors);
-        }
-
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
         }
 
         public void SetColor(string name, Color value)
@@ -221,11 +196,6 @@ namespace UnityEngine
         {
             m_Playing = true;
         }
-
-        public void Stop()
-        {
-            m_Playing = false;
-        }
     }
 
     // Plays nothing; isPlaying turns false once the clip's length of game time has passed (unless loop).
@@ -233,7 +203,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
         bool playing;
         double startTime;
 

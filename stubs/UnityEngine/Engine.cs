@@ -57,7 +57,6 @@ namespace UnityEngine
             quitRequested = false;
             time = 0;
             Time.deltaTime = 0;
-            Time.unscaledDeltaTime = 0;
             Time.frameCount = 0;
             SceneManager.Clear();
             Resources.Clear();
@@ -73,7 +72,6 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.unscaledDeltaTime = deltaTime;
             time += deltaTime;
             Time.frameCount++;
 
@@ -208,7 +206,7 @@ namespace UnityEngine
             }
             if (!active)
             {
-                StopCoroutines(b, null);
+                StopCoroutines(b);
             }
         }
 
@@ -328,7 +326,7 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null)
             {
@@ -342,18 +340,17 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.owner = owner;
-            co.methodName = methodName;
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
             return co;
         }
 
-        internal static void StopCoroutines(Behaviour owner, string methodName)
+        internal static void StopCoroutines(Behaviour owner)
         {
             foreach (Coroutine co in coroutines)
             {
-                if (ReferenceEquals(co.owner, owner) && (methodName == null || co.methodName == methodName))
+                if (ReferenceEquals(co.owner, owner))
                 {
                     co.done = true;
                 }
@@ -547,7 +544,7 @@ namespace UnityEngine
             {
                 Call(b, "OnDestroy");
             }
-            StopCoroutines(b, null);
+            StopCoroutines(b);
         }
 
         static void LoadPendingScene()
@@ -618,7 +615,6 @@ namespace UnityEngine
         internal const int Child = 3;
 
         internal MonoBehaviour owner;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal int wait;

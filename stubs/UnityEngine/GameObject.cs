@@ -11,10 +11,6 @@ namespace UnityEngine
         internal string m_Tag = "Untagged";
         internal bool assetRoot;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -79,21 +75,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool IsAsset
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parentT)
-                {
-                    if (t.gameObject.assetRoot)
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
-        }
-
         public void SetActive(bool value)
         {
             if (m_Active == value)
@@ -140,37 +121,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in components)
-            {
-                if (c is T t)
-                {
-                    list.Add(t);
-                }
-            }
-            return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
@@ -213,19 +163,9 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value)
         {
             SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
         }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -234,16 +174,6 @@ namespace UnityEngine
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
         }
 
         public void BroadcastMessage(string methodName, SendMessageOptions options)
@@ -287,29 +217,6 @@ namespace UnityEngine
             }
         }
 
-        // An active scene object by name ("a/b" finds child b of a).
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.Split('/');
-            foreach (GameObject go in Engine.objects.ToArray())
-            {
-                if (go.destroyed || go.objectName != parts[0] || !go.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (parts.Length == 1)
-                {
-                    return go;
-                }
-                Transform t = go.transform.Find(name.Substring(parts[0].Length + 1));
-                if (t != null && t.gameObject.activeInHierarchy)
-                {
-                    return t.gameObject;
-                }
-            }
-            return null;
-        }
-
         // Resources.Add: the hierarchy leaves the scene and becomes a prefab asset, silently.
         internal void MakeAsset()
         {
@@ -318,7 +225,7 @@ namespace UnityEngine
             foreach (Behaviour b in GetComponentsInChildren<Behaviour>(true))
             {
                 b.enabledState = false;
-                Engine.StopCoroutines(b, null);
+                Engine.StopCoroutines(b);
             }
         }
     }

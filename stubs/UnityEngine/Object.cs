@@ -73,11 +73,6 @@ namespace UnityEngine
             return !(x == y);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return (object)o != null && !o.destroyed;
-        }
-
         public static void Destroy(Object obj)
         {
             Engine.QueueDestroy(obj);
@@ -105,21 +100,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Clone(original, null, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Clone(original, parent, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Clone(original, null, true, position, rotation);
         }
 
         public static T Instantiate<T>(T original) where T : Object

@@ -13,19 +13,11 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
 
-        public static float unscaledDeltaTime { get; internal set; }
-
         public static int frameCount { get; internal set; }
-
-        public static float time
-        {
-            get { return (float)Engine.time; }
-        }
     }
 
     public enum KeyCode
     {
-        None = 0,
         Backspace = 8,
         Tab = 9,
         Return = 13,
@@ -36,19 +28,11 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Moved = 1
     }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
-
-        public Vector2 position { get; set; }
-
         public Vector2 deltaPosition { get; set; }
 
         public TouchPhase phase { get; set; }
@@ -173,21 +157,6 @@ namespace UnityEngine
             values[key] = value ?? string.Empty;
         }
 
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
-        }
-
         // One line per key: type (i, f, s), key and value separated by tabs, with \ \t \n \r escaped.
         public static void Save()
         {
@@ -284,17 +253,6 @@ namespace UnityEngine
             return assets.TryGetValue(path, out asset) && asset != null ? asset : null;
         }
 
-        public static T Load<T>(string path) where T : Object
-        {
-            Object asset = Load(path);
-            GameObject go = asset as GameObject;
-            if (go != null && typeof(Component).IsAssignableFrom(typeof(T)))
-            {
-                return go.GetComponent<T>();
-            }
-            return asset as T;
-        }
-
         internal static void Clear()
         {
             foreach (Object asset in assets.Values)
@@ -369,14 +327,6 @@ namespace UnityEngine
     public sealed class AddComponentMenu : Attribute
     {
         public AddComponentMenu(string menuName)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public RequireComponent(Type requiredComponent)
         {
         }
     }

@@ -1,12 +1,10 @@
 // Stand-in for Unity's Transform (UnityEngine): the hierarchy (parent, ordered children, Find) and the
 // local/world position, rotation and scale math.
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [SerializeField]
         internal Vector3 m_LocalPosition;
@@ -69,19 +67,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.parentT != null)
-                {
-                    t = t.parentT;
-                }
-                return t;
-            }
-        }
-
         public int childCount
         {
             get { return children.Count; }
@@ -119,11 +104,6 @@ namespace UnityEngine
         public Transform FindChild(string n)
         {
             return Find(n);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
 
         public Vector3 localPosition
@@ -165,7 +145,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale

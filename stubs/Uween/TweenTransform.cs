@@ -81,11 +81,6 @@ public class TweenSXYZ : TweenVec3
         return Add<TweenSXYZ>(g, duration, to, to, to);
     }
 
-    public static TweenSXYZ Add(GameObject g, float duration, Vector3 to)
-    {
-        return Add<TweenSXYZ>(g, duration, to);
-    }
-
     public override Vector3 value
     {
         get { return transform.localScale; }

@@ -120,13 +120,6 @@ public abstract class TweenVec4 : Tween
         to = value;
     }
 
-    public TweenVec4 From(Vector4 v)
-    {
-        from = v;
-        value = v;
-        return this;
-    }
-
     protected override void UpdateValue(float f)
     {
         if (f == 1)
