@@ -80,14 +80,7 @@ public class UIPanel : UIRect
             float y0 = cr.y - 0.5f * cr.w;
             float x1 = x0 + cr.z;
             float y1 = y0 + cr.w;
-            Transform t = transform;
-            return new Vector3[]
-            {
-                t.TransformPoint(x0, y0, 0f),
-                t.TransformPoint(x0, y1, 0f),
-                t.TransformPoint(x1, y1, 0f),
-                t.TransformPoint(x1, y0, 0f),
-            };
+            return WorldCorners(x0, y0, x1, y1);
         }
     }
 }

@@ -55,4 +55,17 @@ public abstract class UIRect : MonoBehaviour
     public void ParentHasChanged()
     {
     }
+
+    // The corners of a local rectangle in world space: bottom-left, top-left, top-right, bottom-right.
+    protected Vector3[] WorldCorners(float x0, float y0, float x1, float y1)
+    {
+        Transform t = transform;
+        return new Vector3[]
+        {
+            t.TransformPoint(x0, y0, 0f),
+            t.TransformPoint(x0, y1, 0f),
+            t.TransformPoint(x1, y1, 0f),
+            t.TransformPoint(x1, y0, 0f),
+        };
+    }
 }
