@@ -67,7 +67,7 @@ public static class Program
 
     static void Run(string line)
     {
-        if (line.Length == 0 || line.StartsWith("#"))
+        if (line.Length == 0)
         {
             return;
         }
@@ -78,7 +78,7 @@ public static class Program
         switch (parts[0])
         {
             case "tap":
-                GameObject button = FindButton(arg);
+                GameObject button = UICamera.Find(arg);
                 if (button == null)
                 {
                     Console.WriteLine("no button " + arg);
@@ -141,38 +141,6 @@ public static class Program
             Thread.Sleep((int)(nextFrameMs - now));
             nextFrameMs += 1000.0 / FramesPerSecond;
             Engine.Step(FrameTime);
-        }
-    }
-
-    /// <summary>The active, enabled button (UIButton or UIEventListener) of that name; the topmost window's first.</summary>
-    static GameObject FindButton(string name)
-    {
-        GameObject found = null;
-        foreach (MonoBehaviour b in Tappables())
-        {
-            if (b.name == name && (found == null || Depth(b.gameObject) > Depth(found)))
-            {
-                found = b.gameObject;
-            }
-        }
-        return found;
-    }
-
-    static IEnumerable<MonoBehaviour> Tappables()
-    {
-        foreach (UIButton b in UnityEngine.Object.FindObjectsOfType<UIButton>())
-        {
-            if (b.enabled && b.gameObject.activeInHierarchy)
-            {
-                yield return b;
-            }
-        }
-        foreach (UIEventListener l in UnityEngine.Object.FindObjectsOfType<UIEventListener>())
-        {
-            if (l.enabled && l.gameObject.activeInHierarchy)
-            {
-                yield return l;
-            }
         }
     }
 

@@ -206,8 +206,8 @@ public class FrameworkTests
                 for (int i = 0; i < parts.Count; i++)
                 {
                     Vector3 value = Parts[parts[i].row].read(parts[i].sprite);
-                    Vector3 wanted = parts[i].second == second ? expected(parts[i].row) : others[i];
-                    Assert.True((wanted - value).magnitude < 0.01f, stage + " " + parts[i] + ": " + value);
+                    Vector3 d = (parts[i].second == second ? expected(parts[i].row) : others[i]) - value;
+                    Assert.True(d.x * d.x + d.y * d.y + d.z * d.z < 0.0001f, stage + " " + parts[i] + ": " + value);
                 }
             }
             int done = 0;
@@ -297,7 +297,7 @@ public class FrameworkTests
         TweenA.Add(alpha.gameObject, 0.4f, 0);
         TweenA.Add(panel.gameObject, 0.4f, 0);
         TweenC.Add(colour.gameObject, 0.4f, Color.black);
-        TweenCA.Add(rgba.gameObject, 0.4f, Color.clear);
+        TweenCA.Add(rgba.gameObject, 0.4f, new Color(0, 0, 0, 0));
         TweenFillAmount.Add(fill.gameObject, 0.4f, 0);
         TweenFillSlider.Add(slider.gameObject, 0.4f, 0);
         TweenH.Add(tall.gameObject, 0.4f, 300);
@@ -342,12 +342,12 @@ public class FrameworkTests
         Assert.True(Reached(alphas, 0.3f) >= 2 && Reached(alphas, 1f) >= 2);
         Assert.True(Reached(heights, 60f) >= 2 && Reached(heights, 50f) >= 2);
 
-        GameObject button = Game.Button("ShopBtn");
-        button.SendMessage("OnPress", true);
+        GameObject button = UICamera.Find("ShopBtn");
+        button.SendMessage("OnPress", true, SendMessageOptions.RequireReceiver);
         Game.Frames(3);
         Assert.Equal(0.95f, button.transform.localScale.x);
         Assert.Equal(Color.white, button.GetComponent<UISprite>().color);
-        button.SendMessage("OnPress", false);
+        button.SendMessage("OnPress", false, SendMessageOptions.RequireReceiver);
         Game.Frames(3);
         Assert.Equal(1f, button.transform.localScale.x);
     }

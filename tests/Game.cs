@@ -72,21 +72,14 @@ static class Game
         Frames((int)Math.Ceiling(seconds / Frame));
     }
 
-    public static GameObject Button(string name)
-    {
-        return UnityEngine.Object.FindObjectsOfType<UIButton>()
-            .Where(b => b.name == name && b.enabled && b.gameObject.activeInHierarchy)
-            .Select(b => b.gameObject).LastOrDefault();
-    }
-
     public static bool Shown(string button)
     {
-        return Button(button) != null;
+        return UICamera.Find(button) != null;
     }
 
     public static void Tap(string name, float settle = 0.5f)
     {
-        GameObject go = Button(name);
+        GameObject go = UICamera.Find(name);
         Assert.True(go != null, "no button " + name);
         UICamera.Tap(go);
         Seconds(settle);

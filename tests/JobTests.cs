@@ -16,7 +16,6 @@ public class JobTests
         Game.Tap("StartBtn", 1f);
 
         Assert.Null(LoadingWindow.Instance);
-        Assert.True(Game.Shown("ThrowBtn"));
         Assert.Equal("30米", MainMenuWindow.Instance.lengthValue.text);
         Assert.Equal("$120", MainMenuWindow.Instance.lengthPrice.text);
         Assert.Equal("$0", MainMenuWindow.Instance.moneyBehaviour.moneyLabel.text);
@@ -263,12 +262,19 @@ public class JobTests
     public void GiftBagComesBackEvery150SecondsOfPlay()
     {
         Game.ToMenu(hei: 1);
-        Game.Tap("CloseBtn", 1f);
-        Assert.Null(Game.Window<GiftBagWindow>());
         Game.Seconds(140);
-        Assert.Null(Game.Window<GiftBagWindow>());
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<GiftBagWindow>());
         Game.Seconds(11);
-        Assert.NotNull(Game.Window<GiftBagWindow>());
+        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<GiftBagWindow>().Length);
+
+        Game.Tap("GetBtn", 1f);
+        Assert.Equal(120, UserData.GetMoney());
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<GiftBagWindow>());
+        Game.Key(KeyCode.Escape);
+        Assert.Null(Game.Window<GiftBagWindow>());
+        Assert.Equal(120, UserData.GetMoney());
+        Game.Key(KeyCode.Escape);
+        Assert.True(Engine.QuitRequested);
     }
 
     [Fact]

@@ -19,11 +19,16 @@ public class GiftBagWindow : UIWindow {
 
     public static void Close()
     {
-        if (Instance != null)
+        Close(Instance);
+    }
+
+    //同时打开多个礼包时，按钮和返回键只关闭各自的窗体
+    static void Close(GiftBagWindow wind)
+    {
+        if (wind != null)
         {
-            if (!Instance.isClosing)
+            if (!wind.isClosing)
             {
-                GiftBagWindow wind = Instance;
                 wind.isClosing = true;
                 TweenA ta = TweenA.Add(wind.gameObject, 0.3f, 0.0f).Then(
                     () =>
@@ -51,7 +56,7 @@ public class GiftBagWindow : UIWindow {
     {
         BackKeyManager.registerBackEvent(() =>
         {
-            Close();
+            Close(this);
         });
 
         EnterAnim(null);
@@ -67,12 +72,12 @@ public class GiftBagWindow : UIWindow {
         if (!beCollected && !isClosing)
         {
             beCollected = true;
-            Close();
+            Close(this);
         }
     }
 
     public void OnCloseBtnDown()
     {
-        Close();
+        Close(this);
     }
 }
