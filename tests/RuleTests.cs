@@ -61,8 +61,8 @@ public class RuleTests
         Fish[] fishes = mgr.GetComponentsInChildren<Fish>().OrderByDescending(f => f.transform.position.y).ToArray();
         Fish first = fishes[0];
         Fish second = fishes[1];
-        first.transform.position = new Vector3(100, Mathf.Round(first.transform.position.y), -3);
-        second.transform.position = new Vector3(-100, Mathf.Round(second.transform.position.y), -3);
+        first.transform.position = new Vector3(100, (int)first.transform.position.y, -3);
+        second.transform.position = new Vector3(-100, (int)second.transform.position.y, -3);
         Vector3 p = first.transform.position;
         Vector3 q = second.transform.position;
 

@@ -81,35 +81,16 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
-        // Starts the IEnumerator method of that name (any visibility, no parameter or one).
-        public Coroutine StartCoroutine(string methodName, object value = null)
+        // Starts the IEnumerator method of that name (any visibility, no parameter).
+        public Coroutine StartCoroutine(string methodName)
         {
             for (Type t = GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public
-                    | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public
+                    | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
+                if (m != null && typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
                 {
-                    if (m.Name != methodName || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-                    {
-                        continue;
-                    }
-                    int count = m.GetParameters().Length;
-                    if (count > 1)
-                    {
-                        continue;
-                    }
-                    IEnumerator routine;
-                    try
-                    {
-                        object[] args = count == 0 ? null : new object[] { value };
-                        routine = (IEnumerator)m.Invoke(m.IsStatic ? null : this, args);
-                    }
-                    catch (TargetInvocationException e)
-                    {
-                        Engine.Report(e.InnerException);
-                        return null;
-                    }
-                    return Engine.StartCoroutine(this, routine);
+                    return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
                 }
             }
             Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");

@@ -89,13 +89,6 @@ namespace UnityEngine
             {
                 if (Runs(b))
                 {
-                    Call(b, "LateUpdate");
-                }
-            }
-            foreach (Behaviour b in behaviours.ToArray())
-            {
-                if (Runs(b))
-                {
                     Call(b, "OnGUI");
                 }
             }
@@ -174,7 +167,7 @@ namespace UnityEngine
             }
         }
 
-        // Awake once when first active in the hierarchy, then OnEnable / OnDisable as the state changes;
+        // Awake once when first active in the hierarchy, then OnDisable when it stops running;
         // coroutines stop when the object is no longer active.
         internal static void UpdateState(Behaviour b)
         {
@@ -194,16 +187,11 @@ namespace UnityEngine
             }
             bool active = go.activeInHierarchy;
             bool want = active && b.enabled;
-            if (want && !b.enabledState)
+            if (!want && b.enabledState)
             {
-                b.enabledState = true;
-                Call(b, "OnEnable");
-            }
-            else if (!want && b.enabledState)
-            {
-                b.enabledState = false;
                 Call(b, "OnDisable");
             }
+            b.enabledState = want;
             if (!active)
             {
                 StopCoroutines(b);
@@ -340,7 +328,7 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.owner = owner;
-            co.stack.Push(routine);
+            co.routine = routine;
             coroutines.Add(co);
             Advance(co);
             return co;
@@ -359,61 +347,40 @@ namespace UnityEngine
 
         static void Advance(Coroutine co)
         {
-            while (!co.done)
+            bool more;
+            try
             {
-                IEnumerator top = co.stack.Peek();
-                bool more;
-                try
-                {
-                    more = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    co.done = true;
-                    Report(e);
-                    return;
-                }
-                if (co.done)
-                {
-                    return;
-                }
-                if (!more)
-                {
-                    co.stack.Pop();
-                    if (co.stack.Count == 0)
-                    {
-                        co.done = true;
-                        return;
-                    }
-                    continue;
-                }
-                object current = top.Current;
-                co.yieldFrame = Time.frameCount;
-                co.child = null;
-                if (current is IEnumerator nested)
-                {
-                    co.stack.Push(nested);
-                    continue;
-                }
-                if (current is WaitForSeconds wait)
-                {
-                    co.wait = Coroutine.Seconds;
-                    co.until = time + wait.seconds;
-                }
-                else if (current is WaitForEndOfFrame)
-                {
-                    co.wait = Coroutine.EndOfFrame;
-                }
-                else if (current is Coroutine other)
-                {
-                    co.wait = Coroutine.Child;
-                    co.child = other;
-                }
-                else
-                {
-                    co.wait = Coroutine.NextFrame;
-                }
+                more = co.routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                co.done = true;
+                Report(e);
                 return;
+            }
+            if (co.done)
+            {
+                return;
+            }
+            if (!more)
+            {
+                co.done = true;
+                return;
+            }
+            object current = co.routine.Current;
+            co.yieldFrame = Time.frameCount;
+            if (current is WaitForSeconds wait)
+            {
+                co.wait = Coroutine.Seconds;
+                co.until = time + wait.seconds;
+            }
+            else if (current is WaitForEndOfFrame)
+            {
+                co.wait = Coroutine.EndOfFrame;
+            }
+            else
+            {
+                co.wait = Coroutine.NextFrame;
             }
         }
 
@@ -439,10 +406,6 @@ namespace UnityEngine
                 else if (co.wait == Coroutine.Seconds)
                 {
                     ready = later && time >= co.until - 1e-6;
-                }
-                else if (co.wait == Coroutine.Child)
-                {
-                    ready = co.child.done;
                 }
                 else
                 {
@@ -612,15 +575,13 @@ namespace UnityEngine
         internal const int NextFrame = 0;
         internal const int Seconds = 1;
         internal const int EndOfFrame = 2;
-        internal const int Child = 3;
 
         internal MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal bool done;
         internal int wait;
         internal int yieldFrame;
         internal double until;
-        internal Coroutine child;
 
         internal Coroutine()
         {

@@ -92,11 +92,6 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
-            if (componentType == typeof(Transform) || !typeof(Component).IsAssignableFrom(componentType))
-            {
-                Debug.LogError("AddComponent: cannot add " + componentType + " to " + name);
-                return null;
-            }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObject = this;
             components.Add(c);
@@ -161,11 +156,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)

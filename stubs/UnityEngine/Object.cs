@@ -145,7 +145,7 @@ namespace UnityEngine
             GameObject root = CloneTree(source, null, map, pairs, made);
             for (int i = 0; i < pairs.Count; i += 2)
             {
-                CopyFields(pairs[i], pairs[i + 1], map, 0);
+                CopyFields(pairs[i], pairs[i + 1], map);
             }
             root.objectName = source.objectName + "(Clone)";
             if (placed)
@@ -197,15 +197,15 @@ namespace UnityEngine
             return dst;
         }
 
-        static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
+        static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
             foreach (FieldInfo f in SerializedFields(src.GetType()))
             {
-                f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+                f.SetValue(dst, CopyValue(f.GetValue(src), map));
             }
         }
 
-        static object CopyValue(object value, Dictionary<object, object> map, int depth)
+        static object CopyValue(object value, Dictionary<object, object> map)
         {
             if (value == null)
             {
@@ -227,7 +227,7 @@ namespace UnityEngine
                 Array dst = Array.CreateInstance(t.GetElementType(), src.Length);
                 for (int i = 0; i < src.Length; i++)
                 {
-                    dst.SetValue(CopyValue(src.GetValue(i), map, depth), i);
+                    dst.SetValue(CopyValue(src.GetValue(i), map), i);
                 }
                 return dst;
             }
@@ -236,13 +236,9 @@ namespace UnityEngine
                 IList list = (IList)Activator.CreateInstance(t);
                 foreach (object item in (IList)value)
                 {
-                    list.Add(CopyValue(item, map, depth));
+                    list.Add(CopyValue(item, map));
                 }
                 return list;
-            }
-            if (depth >= 10)
-            {
-                return null;
             }
             object obj;
             try
@@ -253,7 +249,7 @@ namespace UnityEngine
             {
                 obj = RuntimeHelpers.GetUninitializedObject(t);
             }
-            CopyFields(value, obj, map, depth + 1);
+            CopyFields(value, obj, map);
             return obj;
         }
 

@@ -157,25 +157,19 @@ namespace UnityEngine
             values[key] = value ?? string.Empty;
         }
 
-        // One line per key: type (i, f, s), key and value separated by tabs, with \ \t \n \r escaped.
+        // One line per key: type (i, f, s), key and value separated by tabs.
         public static void Save()
         {
             StringBuilder sb = new StringBuilder();
-            List<string> keys = new List<string>(values.Keys);
-            keys.Sort(StringComparer.Ordinal);
-            foreach (string key in keys)
+            foreach (KeyValuePair<string, object> kv in values)
             {
-                object v = values[key];
+                object v = kv.Value;
                 string type = v is int ? "i" : v is float ? "f" : "s";
                 string text = v is float ? ((float)v).ToString("R", CultureInfo.InvariantCulture)
                     : Convert.ToString(v, CultureInfo.InvariantCulture);
-                sb.Append(type).Append('\t').Append(Escape(key)).Append('\t').Append(Escape(text)).Append('\n');
+                sb.Append(type).Append('\t').Append(kv.Key).Append('\t').Append(text).Append('\n');
             }
-            Directory.CreateDirectory(Application.persistentDataPath);
-            string path = Path.Combine(Application.persistentDataPath, FileName);
-            string temp = path + ".tmp";
-            File.WriteAllText(temp, sb.ToString(), new UTF8Encoding(false));
-            File.Move(temp, path, true);
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, FileName), sb.ToString());
         }
 
         internal static void Load()
@@ -186,49 +180,22 @@ namespace UnityEngine
             {
                 return;
             }
-            foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
+            foreach (string line in File.ReadAllLines(path))
             {
                 string[] parts = line.Split('\t');
-                if (parts.Length != 3)
-                {
-                    continue;
-                }
-                string key = Unescape(parts[1]);
-                string text = Unescape(parts[2]);
                 if (parts[0] == "i")
                 {
-                    values[key] = int.Parse(text, CultureInfo.InvariantCulture);
+                    values[parts[1]] = int.Parse(parts[2], CultureInfo.InvariantCulture);
                 }
                 else if (parts[0] == "f")
                 {
-                    values[key] = float.Parse(text, CultureInfo.InvariantCulture);
+                    values[parts[1]] = float.Parse(parts[2], CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    values[key] = text;
+                    values[parts[1]] = parts[2];
                 }
             }
-        }
-
-        static string Escape(string s)
-        {
-            return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        static string Unescape(string s)
-        {
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                char c = s[i];
-                if (c == '\\' && i + 1 < s.Length)
-                {
-                    i++;
-                    c = s[i] == 't' ? '\t' : s[i] == 'n' ? '\n' : s[i] == 'r' ? '\r' : s[i];
-                }
-                sb.Append(c);
-            }
-            return sb.ToString();
         }
     }
 

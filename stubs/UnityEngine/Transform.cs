@@ -32,14 +32,6 @@ namespace UnityEngine
             {
                 return;
             }
-            for (Transform t = p; t != null; t = t.parentT)
-            {
-                if (ReferenceEquals(t, this))
-                {
-                    Debug.LogError("SetParent: " + name + " cannot become a child of itself or of its descendant");
-                    return;
-                }
-            }
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
             Vector3 worldScale = lossyScale;
@@ -77,28 +69,10 @@ namespace UnityEngine
             return children[index];
         }
 
-        // A child by name, or a path of names separated by '/'.
+        // A child by name.
         public Transform Find(string n)
         {
-            Transform current = this;
-            foreach (string part in n.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform child in current.children)
-                {
-                    if (child.gameObject.objectName == part)
-                    {
-                        next = child;
-                        break;
-                    }
-                }
-                if (next == null)
-                {
-                    return null;
-                }
-                current = next;
-            }
-            return current;
+            return children.Find(child => child.gameObject.objectName == n);
         }
 
         public Transform FindChild(string n)

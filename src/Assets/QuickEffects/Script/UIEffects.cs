@@ -1,8 +1,7 @@
 using UnityEngine;
 
-// Enter and close effects started by EnterCloseAnim / EnterCloseAnim2. Each starts a tween on the object and
-// returns it, so that the caller can set its Easing. An enter effect goes from the given value to the widget's
-// present state, a close effect from the present state to the given value; both after the delay, over the time.
+// EnterCloseAnim / EnterCloseAnim2 调用的进场和出场效果。每个效果在物体上开始一个动画并返回它，由调用者设置缓动。
+// 进场效果从给定值变到控件当前状态，出场效果从当前状态变到给定值；都在延迟之后，持续给定时间。
 
 public static class UIAlphaEffect
 {
@@ -42,7 +41,7 @@ public static class UIScaleEffect
 
 public static class UIPosEffect
 {
-	// Enter: from the present position moved by (dx, dy) back to the present position.
+	//进场：从当前位置偏移(dx, dy)处回到当前位置
 	public static TweenXY OnEnter(GameObject g, float dx, float dy, float time, float delay)
 	{
 		TweenXY tween = Tween.Get<TweenXY>(g, time);
@@ -52,7 +51,7 @@ public static class UIPosEffect
 		return tween;
 	}
 
-	// Close: from the present position to the present position moved by (dx, dy).
+	//出场：从当前位置移到偏移(dx, dy)处
 	public static TweenXY OnClose(GameObject g, float dx, float dy, float time, float delay)
 	{
 		Vector3 pos = g.transform.localPosition;
@@ -127,7 +126,7 @@ public static class UISizeEffect
 	}
 }
 
-// Grows the widget's width and height from zero about its centre (enter) and shrinks them back to zero (close).
+// 以中心为轴，进场时宽高从零放大到原大小，出场时缩回到零
 public static class UICenterDiffuceEffect
 {
 	public static TweenUpdate OnEnter(GameObject g, float time, float delay)

@@ -1,4 +1,4 @@
-// The Uween easing for each UTweenEaseType that EnterCloseAnim offers.
+// EnterCloseAnim 可选的每种 UTweenEaseType 对应的 Uween 缓动
 public static class UTweenEraseHelper
 {
 	public static Easings GetErasings(UTweenEaseType type)
