@@ -104,6 +104,7 @@ public class JobTests
     {
         Game.ToMenu(hei: 0);
         int sum = Game.CatchFish();
+        Game.Tap("CollectBtn", 0.1f);
         Game.Tap("CollectBtn");
         Assert.Equal(sum, UserData.GetMoney());
         Assert.False(Game.Shown("CollectBtn"));
@@ -215,6 +216,14 @@ public class JobTests
         Game.Tap("ExitBtn");
         Assert.True(Engine.QuitRequested);
         Assert.InRange(UserData.GetQuitTime(), DateTime.Now.AddMinutes(-1).Ticks, DateTime.Now.Ticks);
+
+        Game.ToMenu(dir: dir);
+        UserData.SetAds(false);
+        UserData.SetQuitTime(0);
+        Game.Tap("SettingBtn");
+        Game.Tap("ExitBtn");
+        Assert.True(Engine.QuitRequested);
+        Assert.NotEqual(0, UserData.GetQuitTime());
     }
 
     [Fact]
@@ -229,6 +238,10 @@ public class JobTests
         Game.Tap("CollectByMoneyBtn", 1f);
         Assert.Equal(135, UserData.GetMoney());
         Assert.Equal(0, UserData.GetQuitTime());
+
+        UserData.SetQuitTime(DateTime.Now.AddMinutes(-2).AddSeconds(-10).Ticks);
+        Game.ToMenu(money: 135, dir: dir);
+        Assert.Equal("$6", Game.Window<OfflineEarniningWindow>().moneyLabel.text);
     }
 
     [Fact]

@@ -60,6 +60,7 @@ public class FishPriceShowEffect : MonoBehaviour {
     //重置特效
     public void ResetEffect() {
         tm.color = new Color(0, 0, 0, 1);
+        spriteRenderer.color = new Color(1, 1, 1, 1);
         GamePlay.Instance.GetFishPriceShowPool().RecycleObject(this.gameObject);
         this.gameObject.SetActive(false);
     }

@@ -133,6 +133,10 @@ public class SettingWindow : UIWindow {
                     }
                 }
             }
+            else
+            {
+                OnAdsShowSuccess();
+            }
         }
     }
 

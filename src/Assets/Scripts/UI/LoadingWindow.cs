@@ -71,9 +71,13 @@ public class LoadingWindow : UIWindow {
                 ShowOfflineEarning();
             });
         }
-        else if (UserData.HasAds())
+        else
         {
-            AdsMgr.Instance.ShowFullScreenAds(null);
+            if (UserData.HasAds())
+            {
+                AdsMgr.Instance.ShowFullScreenAds(null);
+            }
+            ShowOfflineEarning();
         }
 
 

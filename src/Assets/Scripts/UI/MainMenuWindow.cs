@@ -360,6 +360,7 @@ public class MainMenuWindow : UIWindow {
             {
                 money += fishes[i].price;
             }
+            fishes = null;
         }
 
         UserData.SetMoney(UserData.GetMoney() + money);
@@ -385,6 +386,7 @@ public class MainMenuWindow : UIWindow {
             {
                 money += fishes[i].price;
             }
+            fishes = null;
         }
 
         money *= 2;
@@ -424,6 +426,7 @@ public class MainMenuWindow : UIWindow {
             {
                 money += fishes[i].price;
             }
+            fishes = null;
         }
 
         money *= 20;
