@@ -234,6 +234,19 @@ public class FrameworkTests
         AppMain.RemoveUpdateFunc(id);
         Game.Frames(2);
         Assert.Equal((2, 1), (a, b));
+        int gone = 0, changed = 0;
+        bool added = false;
+        AppMain.RemoveUpdateFunc(AppMain.AddUpdateFunc(() => gone++));
+        AppMain.AddUpdateFunc(() =>
+        {
+            if (!added)
+            {
+                added = true;
+                AppMain.ChangeUpdateFunc(AppMain.AddUpdateFunc(null), () => changed++);
+            }
+        });
+        Game.Frames(3);
+        Assert.Equal((0, 2), (gone, changed));
 
         int once = 0, twice = 0;
         var always = new List<double>();
@@ -241,6 +254,11 @@ public class FrameworkTests
         AppMain.AddInvokeFunc(0.05f, () => once++);
         AppMain.AddInvokeFuncRepeat(0.05f, () => twice++, 2);
         int forever = AppMain.AddInvokeFuncRepeat(0.05f, () => always.Add(clock.Elapsed.TotalSeconds));
+        int cancelled = 0, swapped = 0;
+        AppMain.RemoveInvokeFunc(AppMain.AddInvokeFunc(0.05f, () => cancelled++));
+        int swap = AppMain.AddInvokeFunc(0.05f, () => swapped--);
+        AppMain.ResetInvokeFuncTime(swap);
+        AppMain.ChangeInvokeFunc(swap, () => swapped++);
         while (always.Count < 4 && clock.Elapsed.TotalSeconds < 5)
         {
             Thread.Sleep(5);
@@ -251,17 +269,19 @@ public class FrameworkTests
         int stopped = always.Count;
         Thread.Sleep(150);
         Game.Frames(2);
-        Assert.Equal((1, 2, stopped), (once, twice, always.Count));
+        Assert.Equal((1, 2, stopped, 0, 1), (once, twice, always.Count, cancelled, swapped));
         Assert.True(stopped >= 4);
         Assert.All(always.Skip(1).Zip(always, (t, before) => t - before), gap => Assert.True(gap > 0.02, "gap " + gap));
 
         int gui = 0, end = 0;
         AppMain.AddOnGUICallback(() => gui++);
+        AppMain.AddOnGUICallback(() => gui++);
+        AppMain.AddOnWaitForEndOfFrameCallback(() => end++);
         AppMain.AddOnWaitForEndOfFrameCallback(() => end++);
         Game.Frames(1);
-        Assert.Equal((1, 1), (gui, end));
+        Assert.Equal((2, 2), (gui, end));
         Game.Frames(1);
-        Assert.Equal((1, 1), (gui, end));
+        Assert.Equal((2, 2), (gui, end));
     }
 
     [Fact]

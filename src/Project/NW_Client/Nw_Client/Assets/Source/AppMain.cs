@@ -127,6 +127,7 @@ public class AppMain : MonoBehaviour {
     /// <param name="upId">调用ID</param>
     public static void RemoveUpdateFunc(int upId)
     {
+        Instance.updateCallBackAdds.Remove(upId);
         Instance.updateRemoveIds.Add(upId);
     }
 
@@ -137,7 +138,8 @@ public class AppMain : MonoBehaviour {
     /// <param name="callback">新调用函数</param>
     public static void ChangeUpdateFunc(int upId, uiTools.Callback callback)
     {
-        Instance.updateCallBacks[upId] = callback;
+        Dictionary<int, uiTools.Callback> callbacks = Instance.updateCallBackAdds.ContainsKey(upId) ? Instance.updateCallBackAdds : Instance.updateCallBacks;
+        callbacks[upId] = callback;
     }
 
     /// <summary>
@@ -163,7 +165,7 @@ public class AppMain : MonoBehaviour {
             }
             updateCallBackAdds.Clear();
         }
-        foreach (int upId in updateCallBacks.Keys) //更新
+        foreach (int upId in new List<int>(updateCallBacks.Keys)) //更新
         {
             uiTools.Callback upCallback = updateCallBacks[upId];
             if (upCallback != null)
@@ -260,17 +262,20 @@ public class AppMain : MonoBehaviour {
 
     public static void RemoveInvokeFunc(int upId)
     {
+        Instance.invokeCallBackAdds.Remove(upId);
         Instance.invokeRemoveIds.Add(upId);
     }
 
     public static void ResetInvokeFuncTime(int upId)
     {
-        Instance.invokeCallBacks[upId].startTime = (double)Constance.GetCurrentTime();
+        Dictionary<int, _InvokeItem> items = Instance.invokeCallBacks.ContainsKey(upId) ? Instance.invokeCallBacks : Instance.invokeCallBackAdds;
+        items[upId].startTime = (double)Constance.GetCurrentTime();
     }
 
     public static void ChangeInvokeFunc(int upId,uiTools.Callback callback)
     {
-        Instance.invokeCallBacks[upId].callback = callback;
+        Dictionary<int, _InvokeItem> items = Instance.invokeCallBacks.ContainsKey(upId) ? Instance.invokeCallBacks : Instance.invokeCallBackAdds;
+        items[upId].callback = callback;
     }
 
     void _HandleInvokeFuncs()
@@ -365,7 +370,7 @@ public class AppMain : MonoBehaviour {
     }
 
     public static void AddOnGUICallback(uiTools.Callback callb) {
-        Instance.grabCallback = callb;
+        Instance.grabCallback += callb;
         Instance.grab = true;
     }
 
@@ -381,7 +386,7 @@ public class AppMain : MonoBehaviour {
 
     public static void AddOnWaitForEndOfFrameCallback(uiTools.Callback callb)
     {
-        wdeofCallback = callb;
+        wdeofCallback += callb;
         Instance.StartCoroutine(WaitForEndOfFrameEvent());
     }
     #endregion
