@@ -32,6 +32,7 @@ public class LibraryTests
         sub.Name = "Page";
         sub.KeyList.Add("ok");
         sub.ValueList.Add(ok);
+        Assert.Same(ok, sub.GetValue("Page:ok"));
         root.SetActive(true);
 
         Assert.Same(title, ControllerTable.GetObject(root, "title"));
@@ -54,35 +55,40 @@ public class LibraryTests
         Assert.Equal(plain, NativeUtil.decodeString(encoded));
     }
 
+    // The active items along the list (x for a horizontal list, y for a vertical one): "position:id".
     static string[] Shown(GameObject content)
     {
         return content.GetComponentsInChildren<UILabel>()
-            .OrderByDescending(l => l.transform.localPosition.y)
-            .Select(l => l.transform.localPosition.y + ":" + l.text).ToArray();
+            .OrderBy(l => l.transform.localPosition.x - l.transform.localPosition.y)
+            .Select(l => l.transform.localPosition.x + l.transform.localPosition.y + ":" + l.text).ToArray();
+    }
+
+    static UIReuseContent ReuseList(UIScrollView.Movement movement, Vector4 clip, bool cull)
+    {
+        GameObject prefab = new GameObject("Item");
+        prefab.SetActive(false);
+        prefab.AddComponent<UILabel>();
+        GameObject list = new GameObject("List");
+        list.SetActive(false);
+        list.AddComponent<UIPanel>().baseClipRegion = clip;
+        list.AddComponent<UIScrollView>().movement = movement;
+        UIReuseContent reuse = Child(list, "Content").AddComponent<UIReuseContent>();
+        reuse.itemPrefab = prefab;
+        reuse.cachedItemCount = 4;
+        reuse.cullContent = cull;
+        reuse.onInitializeItem = (go, id, view, data) => go.GetComponent<UILabel>().text = id.ToString();
+        list.SetActive(true);
+        reuse.SetData(Enumerable.Range(100, 10).ToList());
+        return reuse;
     }
 
     [Fact]
     public void ReuseContentReusesCachedItemsAsTheListScrolls()
     {
         Game.Reset();
-        GameObject prefab = new GameObject("Item");
-        prefab.SetActive(false);
-        prefab.AddComponent<UILabel>();
-        GameObject list = new GameObject("List");
-        list.SetActive(false);
-        list.AddComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 100, 300);
-        UIScrollView scroll = list.AddComponent<UIScrollView>();
-        scroll.movement = UIScrollView.Movement.Vertical;
-        GameObject content = Child(list, "Content");
-        UIReuseContent reuse = content.AddComponent<UIReuseContent>();
-        reuse.itemPrefab = prefab;
-        reuse.cachedItemCount = 4;
-        reuse.itemWidth = 100;
-        reuse.itemHeight = 100;
-        reuse.onInitializeItem = (go, id, view, data) => go.GetComponent<UILabel>().text = id.ToString();
-        list.SetActive(true);
-
-        reuse.SetData(Enumerable.Range(100, 10).ToList());
+        UIReuseContent reuse = ReuseList(UIScrollView.Movement.Vertical, new Vector4(0, 0, 100, 300), false);
+        UIScrollView scroll = reuse.ScrollView;
+        GameObject content = reuse.gameObject;
         Assert.Equal(new[] { "0:100", "-100:101", "-200:102", "-300:103" }, Shown(content));
 
         scroll.MoveRelative(new Vector3(0, 200, 0));
@@ -95,6 +101,19 @@ public class LibraryTests
         Assert.Equal(new[] { "-500:105", "-600:106", "-700:108", "-800:109" }, Shown(content));
         scroll.MoveRelative(new Vector3(0, -500, 0));
         Assert.Equal(new[] { "0:100", "-100:101", "-200:102", "-300:103" }, Shown(content));
+
+        scroll.MoveRelative(new Vector3(0, 200, 0));
+        reuse.ShowItemByIndex(5);
+        Assert.Equal(-450f, content.transform.InverseTransformPoint(scroll.panel.worldCorners[1]).y);  // item 5 at the top
+        reuse.ShowItemByIndex(8);
+        reuse.RemoveIdList(new List<int> { 101, 102, 103, 104, 105, 106 });
+        Assert.Equal(new[] { "0:100", "-100:108", "-200:109" }, Shown(content));
+        Assert.Equal("item_109", reuse.GetItemView(109).name);
+
+        Game.Reset();
+        reuse = ReuseList(UIScrollView.Movement.Horizontal, new Vector4(0, 0, 300, 100), true);
+        reuse.ScrollView.MoveRelative(new Vector3(-350, 0, 0));
+        Assert.Equal(new[] { "300:103", "400:104", "500:105", "600:106" }, Shown(reuse.gameObject));
     }
 
     [Fact]

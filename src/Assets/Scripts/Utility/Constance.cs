@@ -133,7 +133,8 @@ public class ControllerTable : MonoBehaviour
         ControllerTable table = root.GetComponent<ControllerTable>();
         if(table==null){
 
-            return root.transform.FindChild(key).gameObject;
+            Transform child = root.transform.FindChild(key);
+            return child == null ? null : child.gameObject;
         }
         return table.GetValue(key);
     } 
@@ -167,7 +168,7 @@ public class ControllerTable : MonoBehaviour
 			{
 				if (rootTable._KeyValueMap == null)
 				{
-					rootTable._KeyValueMap = new Dictionary<string, GameObject>();
+					rootTable.CookTable();
 				}
 				_KeyValueMap = rootTable._KeyValueMap;
 				hasRootTable = true;

@@ -21,7 +21,7 @@ public class UILabelEllipsis : MonoBehaviour {
         string tempStr = string.Empty; ;
         bool changed = label.Wrap(str, out tempStr, label.height);
         if (!changed) {
-            tempStr = tempStr.Substring(0, tempStr.Length - 2);
+            tempStr = tempStr.Substring(0, Mathf.Max(0, tempStr.Length - 2));
             tempStr += "...";
         }
         label.text = tempStr;

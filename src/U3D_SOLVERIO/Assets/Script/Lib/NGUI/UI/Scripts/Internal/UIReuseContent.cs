@@ -155,6 +155,7 @@ public class UIReuseContent : MonoBehaviour {
                     // out of the left
                     Vector3 pos = t.localPosition;
                     pos.x += Mathf.RoundToInt(-distance / extents) * extents;
+                    distance = pos.x - center.x;
                     int _index = Mathf.RoundToInt(pos.x / itemSize);
                     if (_index >= 0 && _index < mDataCount) {
                         t.localPosition = pos;
@@ -167,6 +168,7 @@ public class UIReuseContent : MonoBehaviour {
                     // out of the right
                     Vector3 pos = t.localPosition;
                     pos.x -= Mathf.RoundToInt(distance / extents) * extents;
+                    distance = pos.x - center.x;
                     int _index = Mathf.RoundToInt(pos.x / itemSize);
                     if (_index >= 0 && _index < mDataCount) {
                         t.localPosition = pos;
@@ -407,10 +409,11 @@ public class UIReuseContent : MonoBehaviour {
             {
                 // will move out of the view
                 Vector3 pos = t.localPosition;
+                int blocks = (_index - DataCount) / cachedItemCount + 1;
                 if (mHorizontal)
-                    pos.x -= itemExtents;
+                    pos.x -= itemExtents * blocks;
                 else
-                    pos.y += itemExtents;
+                    pos.y += itemExtents * blocks;
 
                 t.localPosition = pos;
                 UpdateItem(t, index);
@@ -458,8 +461,7 @@ public class UIReuseContent : MonoBehaviour {
         for (int i = 0; i < count; i++) {
             Transform t = mChildren[i];
             int _index = GetRealIndex(t);
-            int _id = mIdList[_index];
-            if (_id == id) {
+            if (_index >= 0 && _index < mDataCount && mIdList[_index] == id) {
                 return t.gameObject;
             }
         }
@@ -486,11 +488,12 @@ public class UIReuseContent : MonoBehaviour {
         if (index < 0 || index >= mDataCount)
             return;
         Vector3 pos = new Vector3();
+        Vector3 start = mTrans.InverseTransformPoint(mPanel.worldCorners[1]);  // 裁剪区左上角
         if (mHorizontal) {
-            pos.x = -itemWidth * index;
+            pos.x = -itemWidth * index + start.x + itemWidth * 0.5f;
         }
         else
-            pos.y = itemHeight * index;
+            pos.y = itemHeight * index + start.y - itemHeight * 0.5f;
 
         mScroll.MoveRelative(pos);
         mScroll.RestrictWithinBounds(true);
