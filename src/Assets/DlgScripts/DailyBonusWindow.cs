@@ -30,7 +30,7 @@ public class DailyBonusWindow : UIWindow {
             {
                 DailyBonusWindow wind = Instance;
                 wind.isClosing = true;
-                TweenA ta = TweenA.Add(wind.gameObject, 0.3f, 0.0f).Then(
+                TweenA.Add(wind.gameObject, 0.3f, 0.0f).Then(
                     () =>
                     {
                         wind.isClosing = false;

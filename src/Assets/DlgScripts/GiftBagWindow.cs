@@ -30,7 +30,7 @@ public class GiftBagWindow : UIWindow {
             if (!wind.isClosing)
             {
                 wind.isClosing = true;
-                TweenA ta = TweenA.Add(wind.gameObject, 0.3f, 0.0f).Then(
+                TweenA.Add(wind.gameObject, 0.3f, 0.0f).Then(
                     () =>
                     {
                         wind.isClosing = false;

@@ -44,7 +44,7 @@ public class OfflineEarniningWindow : UIWindow {
             if (!Instance.isClosing)
             {
                 Instance.isClosing = true;
-                TweenA ta = TweenA.Add(Instance.gameObject, 0.3f, 0.0f).Then(
+                TweenA.Add(Instance.gameObject, 0.3f, 0.0f).Then(
                     () =>
                     {
                         Instance.isClosing = false;

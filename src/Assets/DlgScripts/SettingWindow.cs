@@ -24,7 +24,7 @@ public class SettingWindow : UIWindow {
             if (!Instance.isClosing)
             {
                 Instance.isClosing = true;
-                TweenA ta = TweenA.Add(Instance.gameObject, 0.3f, 0.0f).Then(
+                TweenA.Add(Instance.gameObject, 0.3f, 0.0f).Then(
                     () =>
                     {
                         Instance.isClosing = false;

@@ -159,7 +159,7 @@ public class EnterCloseAnim2 : MonoBehaviour {
 		}
 		else
 		{
-			switch((AnimType)_enterAnim)
+			switch(_enterAnim)
 			{
 			case AnimType.CenterDiffuce:		UICenterDiffuceEffect.OnEnter(gameObject, e_AnimTime, e_DelayTime).Easing = UTweenEraseHelper.GetErasings(e_esae); break;
 			}
@@ -194,7 +194,7 @@ public class EnterCloseAnim2 : MonoBehaviour {
 		}
 		else
 		{
-			switch((AnimType)_closeAnim)
+			switch(_closeAnim)
 			{
 			case AnimType.CenterDiffuce:		UICenterDiffuceEffect.OnClose(gameObject, c_AnimTime, c_DelayTime).Easing = UTweenEraseHelper.GetErasings(c_esae); break;
 			}

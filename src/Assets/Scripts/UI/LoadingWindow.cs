@@ -13,7 +13,7 @@ public class LoadingWindow : UIWindow {
         Instance = uiRoot.root.showWindow<LoadingWindow>("LoadingWindow");
         Instance.GetComponent<UIPanel>().depth = 9;
         Instance.noticeRoot.GetComponent<UIWidget>().alpha = 0;
-        TweenA tweenA = TweenA.Add(Instance.noticeRoot.gameObject, 1f, 1);
+        TweenA.Add(Instance.noticeRoot.gameObject, 1f, 1);
         return Instance;
     }
 
@@ -24,7 +24,7 @@ public class LoadingWindow : UIWindow {
         if(Instance != null && !Instance.isClosing)
         {
             Instance.isClosing = true;
-            TweenA tweenA = TweenA.Add(Instance.noticeRoot.gameObject, 0.3f, 0).Then(() => {
+            TweenA.Add(Instance.noticeRoot.gameObject, 0.3f, 0).Then(() => {
                 Instance.isClosing = false;
                 uiRoot.root.closeWindow<LoadingWindow>(Instance);
                 Instance = null;

@@ -257,7 +257,7 @@ public class MainMenuWindow : UIWindow {
         if (Instance != null && !Instance.isClosing)
         {
             Instance.isClosing = true;
-            TweenA tweenA = TweenA.Add(Instance.gameObject, 0.3f, 0).Then(() => {
+            TweenA.Add(Instance.gameObject, 0.3f, 0).Then(() => {
                 Instance.isClosing = false;
                 uiRoot.root.closeWindow<MainMenuWindow>(Instance);
                 Instance = null;

@@ -71,8 +71,7 @@ public class Constance  {
         DateTime localNow = DateTime.Now;
         DateTime local70 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 
-        double currentTime = (localNow - local70).TotalSeconds;
-        return currentTime;
+        return (localNow - local70).TotalSeconds;
     }
 
     public static double GetCurrentTimeMillsecond()
@@ -80,8 +79,7 @@ public class Constance  {
         DateTime localNow = DateTime.Now;
         DateTime local70 = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
 
-        double currentTime = (localNow - local70).TotalMilliseconds;
-        return currentTime;
+        return (localNow - local70).TotalMilliseconds;
     }
 
 }

@@ -9,7 +9,7 @@ public class FishPriceShowPool : ObjectPool
 
     public FishPriceShowEffect GetOne()
     {
-        GameObject go = (GameObject)(object)base.GetOne();
+        GameObject go = (GameObject)base.GetOne();
         return go.GetComponent<FishPriceShowEffect>();
     }
 }

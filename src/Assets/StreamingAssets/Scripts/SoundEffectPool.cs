@@ -9,10 +9,7 @@ public class SoundEffectPool : ObjectPool
 
     public SoundEffect GetOne()
     {
-        GameObject go = (GameObject)(object)base.GetOne();
-
-        SoundEffect effect = go.GetComponent<SoundEffect>();
-
-        return effect;
+        GameObject go = (GameObject)base.GetOne();
+        return go.GetComponent<SoundEffect>();
     }
 }

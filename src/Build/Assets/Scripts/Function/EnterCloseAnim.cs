@@ -229,7 +229,7 @@ public class EnterCloseAnim : MonoBehaviour
         }
         else
         {
-            switch ((AnimType)_enterAnim)
+            switch (_enterAnim)
             {
                 case AnimType.CenterDiffuce:
                     UICenterDiffuceEffect.OnEnter(gameObject, e_AnimTime, e_DelayTime).Easing = UTweenEraseHelper.GetErasings(e_esae);
@@ -302,7 +302,7 @@ public class EnterCloseAnim : MonoBehaviour
         }
         else
         {
-            switch ((AnimType)_closeAnim)
+            switch (_closeAnim)
             {
                 case AnimType.CenterDiffuce:
                     UICenterDiffuceEffect.OnClose(gameObject, c_AnimTime, c_DelayTime).Easing = UTweenEraseHelper.GetErasings(c_esae);

@@ -198,7 +198,7 @@ public class AppMain : MonoBehaviour {
         int emptyId = funcTools.FuncTools.GetIntDictionaryEmptyId<int>(currentIndex);
 
         //生成新InvokeID, 加入预添加
-        _InvokeItem func = new _InvokeItem(emptyId, delay, (double)Constance.GetCurrentTime(), callback);
+        _InvokeItem func = new _InvokeItem(emptyId, delay, Constance.GetCurrentTime(), callback);
         Instance.invokeCallBackAdds[emptyId] = func;
 
         return emptyId;
@@ -226,7 +226,7 @@ public class AppMain : MonoBehaviour {
         int emptyId = funcTools.FuncTools.GetIntDictionaryEmptyId<int>(currentIndex);
 
         //生成新InvokeID, 加入预添加
-        _InvokeItem func = new _InvokeItem(emptyId, delay, (double)Constance.GetCurrentTime(), callback, repeatCount);
+        _InvokeItem func = new _InvokeItem(emptyId, delay, Constance.GetCurrentTime(), callback, repeatCount);
         Instance.invokeCallBackAdds[emptyId] = func;
 
         return emptyId;
@@ -254,7 +254,7 @@ public class AppMain : MonoBehaviour {
         int emptyId = funcTools.FuncTools.GetIntDictionaryEmptyId<int>(currentIndex);
 
         //生成新InvokeID, 加入预添加
-        _InvokeItem func = new _InvokeItem(emptyId, delay, (double)Constance.GetCurrentTime(), callback, repeatCount);
+        _InvokeItem func = new _InvokeItem(emptyId, delay, Constance.GetCurrentTime(), callback, repeatCount);
         Instance.invokeCallBackAdds[emptyId] = func;
 
         return emptyId;
@@ -269,7 +269,7 @@ public class AppMain : MonoBehaviour {
     public static void ResetInvokeFuncTime(int upId)
     {
         Dictionary<int, _InvokeItem> items = Instance.invokeCallBacks.ContainsKey(upId) ? Instance.invokeCallBacks : Instance.invokeCallBackAdds;
-        items[upId].startTime = (double)Constance.GetCurrentTime();
+        items[upId].startTime = Constance.GetCurrentTime();
     }
 
     public static void ChangeInvokeFunc(int upId,uiTools.Callback callback)
@@ -341,7 +341,7 @@ public class AppMain : MonoBehaviour {
                 }
                 
                 //计数
-                startTime = (double)Constance.GetCurrentTime();
+                startTime = Constance.GetCurrentTime();
                 nowRepeat++;
 
                 if (repeatCount != 0 && nowRepeat >= repeatCount)

@@ -18,7 +18,7 @@ public class UILabelEllipsis : MonoBehaviour {
     private void execute() {
         UILabel label = this.gameObject.GetComponent<UILabel>();
         string str = label.text;
-        string tempStr = string.Empty; ;
+        string tempStr = string.Empty;
         bool changed = label.Wrap(str, out tempStr, label.height);
         if (!changed) {
             tempStr = tempStr.Substring(0, Mathf.Max(0, tempStr.Length - 2));

@@ -245,10 +245,9 @@ public class UIReuseContent : MonoBehaviour {
 
     // 获得 child 的 dataIndex ( 根据 item 现在的位置获取 )
     private int GetRealIndex(Transform item) {
-        int _index = mScroll.movement == UIScrollView.Movement.Vertical
+        return mScroll.movement == UIScrollView.Movement.Vertical
             ? Mathf.RoundToInt(-item.localPosition.y / itemSize)
             : Mathf.RoundToInt(item.localPosition.x / itemSize);
-        return _index;
     }
 
     /// <summary>
