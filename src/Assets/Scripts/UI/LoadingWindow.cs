@@ -95,7 +95,7 @@ public class LoadingWindow : UIWindow {
 
             long curTicks = System.DateTime.Now.Ticks;
             int minutes = (int)((curTicks - lastQuitTime) /
-                600000000);
+                System.TimeSpan.TicksPerMinute);
 
 
 
