@@ -144,11 +144,11 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyHookItem1()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jc.Call("OnBuyHookItem1_OnClick");
+				jo.Call("OnBuyHookItem1_OnClick");
 			}
 		}
 	}
@@ -167,11 +167,11 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyHookItem2()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jc.Call("OnBuyHookItem2_OnClick");
+				jo.Call("OnBuyHookItem2_OnClick");
 			}
 		}
 	}
@@ -189,11 +189,11 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyHookItem3()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jc.Call("OnBuyHookItem3_OnClick");
+				jo.Call("OnBuyHookItem3_OnClick");
 			}
 		}
 	}
@@ -211,9 +211,9 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyLineItem1()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity")){
-				jc.Call("OnBuyLineItem1_OnClick");
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")){
+				jo.Call("OnBuyLineItem1_OnClick");
 			}
 		}
 	}
@@ -235,11 +235,11 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyLineItem2()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jc.Call("OnBuyLineItem2_OnClick");
+				jo.Call("OnBuyLineItem2_OnClick");
 			}
 		}
 	}
@@ -261,11 +261,11 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyLineItem3()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jc.Call("OnBuyLineItem3_OnClick");
+				jo.Call("OnBuyLineItem3_OnClick");
 			}
 		}
 	}
@@ -286,11 +286,11 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyCoinItem1()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jc.Call("OnBuyCoinItem1_OnClick");
+				jo.Call("OnBuyCoinItem1_OnClick");
 			}
 		}
 	}
@@ -306,11 +306,11 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyCoinItem2()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jc.Call("OnBuyCoinItem2_OnClick");
+				jo.Call("OnBuyCoinItem2_OnClick");
 			}
 		}
 	}
@@ -326,11 +326,11 @@ public class ShopWindow : UIWindow
 	
 	public void OnBuyCoinItem3()
 	{
-		using (AndroidJavaClass tempClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using(AndroidJavaObject jc = tempClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				jc.Call("OnBuyCoinItem3_OnClick");
+				jo.Call("OnBuyCoinItem3_OnClick");
 			}
 		}
 	}

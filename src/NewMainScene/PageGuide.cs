@@ -32,11 +32,11 @@ public class PageGuide : MonoBehaviour
         float halfSize = size / 2;
 
         int index = 0;
-        foreach (var itemPair in items)
+        foreach (var item in items)
         {
             PageGuidePoint point = Instantiate(guidePointPrefab.gameObject, spPa).GetComponent<PageGuidePoint>();
             point.transform.localPosition = new Vector3(centerPointSize.x * 2 * index - halfSize, 0);
-            guidePoints.Add(itemPair, point);
+            guidePoints.Add(item, point);
 			point.gameObject.SetActive(true);
             point.SetFocus(false, false);
             index += 1;

@@ -26,20 +26,20 @@ public class uiRoot : MonoBehaviour
             ratio = 1;
         }
 
-        UIRoot rs1 = GetComponent<UIRoot>();
+        UIRoot nguiRoot = GetComponent<UIRoot>();
 
         if (ratio > 1f)
         {
             //锁定一条边的长度
-            rs1.manualHeight = 640;
-            rs1.manualWidth = (int)(ratio * 640);
+            nguiRoot.manualHeight = 640;
+            nguiRoot.manualWidth = (int)(ratio * 640);
 
             if (ratio < 3f / 2)
             {
                 //宽高比小于3:2时宽高都适配，宽度锁定960
-                rs1.fitHeight = true;
-                rs1.fitWidth = true;
-                rs1.manualWidth = 960;
+                nguiRoot.fitHeight = true;
+                nguiRoot.fitWidth = true;
+                nguiRoot.manualWidth = 960;
             }
             else if (ratio > 1.78f)
             {
@@ -47,8 +47,8 @@ public class uiRoot : MonoBehaviour
             }
             else
             {
-                rs1.fitHeight = true;
-                rs1.fitWidth = false;
+                nguiRoot.fitHeight = true;
+                nguiRoot.fitWidth = false;
             }
 
             Camera.main.GetComponent<Camera>().orthographicSize = Constance.getScreenHeight() / 2;
@@ -62,20 +62,20 @@ public class uiRoot : MonoBehaviour
             if (manualWidth)
             {
                 //宽度锁定640
-                rs1.manualWidth = 640;
-                rs1.manualHeight = (int)(640 / ratio);
-                rs1.fitHeight = false;
-                rs1.fitWidth = true;
+                nguiRoot.manualWidth = 640;
+                nguiRoot.manualHeight = (int)(640 / ratio);
+                nguiRoot.fitHeight = false;
+                nguiRoot.fitWidth = true;
 
                 Camera.main.GetComponent<Camera>().orthographicSize = 640 / ratio / 2;
             }
             else
             {
                 //高度锁定1136
-                rs1.manualWidth = (int)(ratio * 1136);
-                rs1.manualHeight = 1136;
-                rs1.fitHeight = true;
-                rs1.fitWidth = false;
+                nguiRoot.manualWidth = (int)(ratio * 1136);
+                nguiRoot.manualHeight = 1136;
+                nguiRoot.fitHeight = true;
+                nguiRoot.fitWidth = false;
                 Camera.main.GetComponent<Camera>().orthographicSize = Constance.getScreenHeight() / 2;
             }
         }

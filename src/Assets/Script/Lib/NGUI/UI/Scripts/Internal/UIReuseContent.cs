@@ -143,7 +143,7 @@ public class UIReuseContent : MonoBehaviour {
         }
 
         Vector3 center = Vector3.Lerp(localCorners[0], localCorners[2], 0.5f);
-        bool allTooformAvailable = true;
+        bool allItemsAvailable = true;
         int count = IndexMax;
         if (mHorizontal) {
             float t_min = localCorners[0].x - itemSize;
@@ -162,7 +162,7 @@ public class UIReuseContent : MonoBehaviour {
                         UpdateItem(t, i);
                     }
                     else
-                        allTooformAvailable = false;
+                        allItemsAvailable = false;
                 }
                 else if (distance > itemExtents) {
                     // out of the right
@@ -175,7 +175,7 @@ public class UIReuseContent : MonoBehaviour {
                         UpdateItem(t, i);
                     }
                     else
-                        allTooformAvailable = false;
+                        allItemsAvailable = false;
                 }
                 if (cullContent) {
                     distance += mPanel.clipOffset.x - mTrans.localPosition.x;
@@ -201,7 +201,7 @@ public class UIReuseContent : MonoBehaviour {
                         UpdateItem(t, i);
                     }
                     else
-                        allTooformAvailable = false;
+                        allItemsAvailable = false;
                 }
                 else if (distance > itemExtents) {
                     // out of the bottom
@@ -214,7 +214,7 @@ public class UIReuseContent : MonoBehaviour {
                         UpdateItem(t, i);
                     }
                     else
-                        allTooformAvailable = false;
+                        allItemsAvailable = false;
                 }
                 if (cullContent) {
                     distance += mPanel.clipOffset.y - mTrans.localPosition.y;
@@ -224,7 +224,7 @@ public class UIReuseContent : MonoBehaviour {
             }
         }
 
-        mScroll.restrictWithinPanel = mScroll.restrictWithinPanel || !allTooformAvailable;
+        mScroll.restrictWithinPanel = mScroll.restrictWithinPanel || !allItemsAvailable;
     }
 
     // 根据 child 的位置，更新内容
