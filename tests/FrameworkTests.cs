@@ -1,5 +1,5 @@
-// The framework under the game's jobs (window stack, window animations, AppMain's calls, tweens, uiTools, sounds),
-// one test a job, then the rules they rest on.
+// The framework under the game (window stack, window animations, AppMain's calls, tweens, uiTools, sounds)
+// and the rules it rests on.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

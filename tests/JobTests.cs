@@ -1,4 +1,4 @@
-// One short test a job of the game, played through the start code as a user plays it.
+// What a player does in the game, played through the start code as a user plays it.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,5 @@
-// One short test a library job, its objects built the way a window or scroll view builds them.
+// The helper libraries (ControllerTable, NativeUtil, UIReuseContent, UILabelEllipsis, PageGuide), their objects
+// built the way a window or scroll view builds them.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

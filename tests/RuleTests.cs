@@ -1,4 +1,4 @@
-// The rules and error paths the jobs rest on, one test a part.
+// The game's rules and error paths: prices, fish values, the hook, money, days, the line and hooks.
 using System;
 using System.Linq;
 using UnityEngine;
