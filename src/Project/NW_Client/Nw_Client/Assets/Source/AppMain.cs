@@ -138,7 +138,7 @@ public class AppMain : MonoBehaviour {
     /// <param name="callback">新调用函数</param>
     public static void ChangeUpdateFunc(int upId, uiTools.Callback callback)
     {
-        Dictionary<int, uiTools.Callback> callbacks = Instance.updateCallBackAdds.ContainsKey(upId) ? Instance.updateCallBackAdds : Instance.updateCallBacks;
+        Dictionary<int, uiTools.Callback> callbacks = Instance.updateCallBacks.ContainsKey(upId) ? Instance.updateCallBacks : Instance.updateCallBackAdds;
         callbacks[upId] = callback;
     }
 
